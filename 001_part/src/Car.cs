@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Car : MonoBehaviour
+{
+	public static bool gameOver;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TriggerScript : MonoBehaviour
+{
+	public static bool finishedLap;
+}

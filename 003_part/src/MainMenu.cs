@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MainMenu : MonoBehaviour
+{
+	public static bool isAnimate;
+}
