@@ -61,7 +61,7 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Input.keys = keys;
 			Input.touchList = touch ? new[] { new Touch { position = new Vector2(click.Value.x, Screen.height - click.Value.y), phase = TouchPhase.Ended } } : new Touch[0];
-			GUI.click = click;
+			Input.click = GUI.click = click;
 			var all = Behaviours();
 			foreach (var b in all)
 				if (b && b.enabled && !b.started)
@@ -93,7 +93,7 @@ namespace UnityEngine
 			}
 			Input.keys = new string[0];
 			Input.touchList = new Touch[0];
-			GUI.click = null;
+			Input.click = GUI.click = null;
 		}
 
 		// The app goes to the background or comes back.

@@ -65,6 +65,7 @@ namespace UnityEngine
 	{
 		internal static Touch[] touchList = new Touch[0];
 		internal static string[] keys = new string[0];
+		internal static Vector2? click;
 
 		public static int touchCount { get { return touchList.Length; } }
 		public static Touch[] touches { get { return touchList; } }
@@ -72,6 +73,8 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return GetKeyDown(key.ToString().ToLower()); }
 		public static bool GetKeyDown(KeyCode key) { return GetKey(key); }
 		public static bool GetKeyDown(string name) { return Array.IndexOf(keys, name) >= 0; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && click != null; }
+		public static Vector3 mousePosition { get { return click == null ? Vector3.zero : new Vector3(click.Value.x, Screen.height - click.Value.y, 0); } }
 	}
 
 	// Kept for the run.
