@@ -71,7 +71,7 @@ static class Levels
 		AdController(true);
 		if (ai)
 		{
-			foreach (var name in new[] { "name_Car", "name_Car_AI_B", "name_Car_AI_C" }) Add(name, typeof(Renderer));
+			foreach (var name in new[] { "name_Car", "name_Car_AI_B", "name_Car_AI_C" }) Add(name, typeof(Renderer)).renderer.enabled = false;
 			Add("Car_nameLabel", typeof(ShowPositionLabel));
 		}
 		var camera = Add("Main_Camera", typeof(Camera), typeof(AudioListener), typeof(CarCamera)).GetComponent<CarCamera>();
