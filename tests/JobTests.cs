@@ -221,5 +221,7 @@ public class JobTests
 		Assert.Equal("00:04:97", Timer(play.Do("wait 2.1", "screen")));
 		Assert.Equal("Best: 00:04:97", TimerFunction1.bestText);
 		Assert.Equal(3096, TimerFunction1.completedMilliSeconds);
+		Assert.Equal("01:04:20", Timer(play.Do("wait 58.2", "screen")));
+		Assert.Equal(64019, TimerFunction1.completedMilliSeconds);
 	}
 }
