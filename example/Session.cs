@@ -19,9 +19,8 @@ public class Session
 		var level = 0;
 		for (var i = 0; i + 1 < args.Length; i += 2)
 		{
-			var size = args[i + 1].Split('x');
 			if (args[i] == "--platform") Application.platform = Enum.Parse<RuntimePlatform>(args[i + 1]);
-			else if (args[i] == "--screen") { Screen.width = int.Parse(size[0]); Screen.height = int.Parse(size[1]); }
+			else if (args[i] == "--screen") { var size = args[i + 1].Split('x'); Screen.width = int.Parse(size[0]); Screen.height = int.Parse(size[1]); }
 			else if (args[i] == "--level") level = int.Parse(args[i + 1]);
 			else throw new ArgumentException("unknown option " + args[i]);
 		}

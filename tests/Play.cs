@@ -32,9 +32,9 @@ public class Play
 	}
 
 	// The race scene's pause menu, then its Options.
-	public static Play Options(string options = "--level 4")
+	public static Play Options()
 	{
-		var play = new Play(options);
+		var play = new Play("--level 4");
 		play.Do("wait 0.1", "key escape", "wait 0.1", "click 80 180", "wait 0.1");
 		return play;
 	}

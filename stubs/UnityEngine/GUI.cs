@@ -115,8 +115,9 @@ namespace UnityEngine
 		// A GUI rect (inside the window being drawn, if any) in screen pixels.
 		static Rect ToScreen(Rect r)
 		{
-			var a = matrix.MultiplyPoint(new Vector3(r.x + (window?.x ?? 0), r.y + (window?.y ?? 0), 0));
-			var b = matrix.MultiplyPoint(new Vector3(r.x + (window?.x ?? 0) + r.width, r.y + (window?.y ?? 0) + r.height, 0));
+			var corner = new Vector3(r.x + (window?.x ?? 0), r.y + (window?.y ?? 0), 0);
+			var a = matrix.MultiplyPoint(corner);
+			var b = matrix.MultiplyPoint(corner + new Vector3(r.width, r.height, 0));
 			return new Rect(a.x, a.y, b.x - a.x, b.y - a.y);
 		}
 
