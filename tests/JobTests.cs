@@ -218,10 +218,10 @@ public class JobTests
 	{
 		var play = new Play("--level 4");
 		Assert.Equal("", Timer(play.Do("wait 2.9", "screen")));
-		Assert.Equal("00:04:97", Timer(play.Do("wait 2.1", "screen")));
-		Assert.Equal("Best: 00:04:97", TimerFunction1.bestText);
-		Assert.Equal(3096, TimerFunction1.completedMilliSeconds);
-		Assert.Equal("01:04:20", Timer(play.Do("wait 58.2", "screen")));
-		Assert.Equal(64019, TimerFunction1.completedMilliSeconds);
+		Assert.Equal("00:01:86", Timer(play.Do("wait 1.97", "screen")));
+		Assert.Equal("Best: 00:01:86", TimerFunction1.bestText);
+		Assert.Equal(1860, TimerFunction1.completedMilliSeconds);
+		Assert.Equal("01:01:86", Timer(play.Do("wait 60", "screen")));
+		Assert.Equal(61860, TimerFunction1.completedMilliSeconds);
 	}
 }

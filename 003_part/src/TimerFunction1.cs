@@ -31,6 +31,7 @@ public class TimerFunction1 : MonoBehaviour
 	{
 		if (!show) {
 			yield return new WaitForSeconds(3);
+			if (show) yield break;
 			show = true;
 			if ((!TriggerScript.finishedLap && !Car.gameOver)) {
 				sec += Time.deltaTime;
@@ -46,10 +47,10 @@ public class TimerFunction1 : MonoBehaviour
 	}
 	public virtual void Convert_Secs_To_Format_MMSSMM (float seconds)
 	{
-		mins = (int) (sec / 59);
-		finalsec = sec - (mins * 59);
+		mins = (int) (sec / 60);
+		finalsec = (int) (sec - (mins * 60));
 		mscheck = (int) (sec);
-		ms = (100) * (sec - mscheck);
+		ms = (int) ((100) * (sec - mscheck));
 		var minutes = "";
 		var secs = "";
 		var mill = "";
@@ -73,7 +74,7 @@ public class TimerFunction1 : MonoBehaviour
 		}
 		goText.text = (minutes+":"+secs+":"+mill);
 		bestText = ("Best: "+minutes+":"+secs+":"+mill);
-		completedMilliSeconds = mathUtil.min_sec_ms_TO_total_ms ((int) (mins), (int) (finalsec), (int) (ms));
+		completedMilliSeconds = mathUtil.min_sec_ms_TO_total_ms ((int) (mins), (int) (finalsec), (int) (ms * 10));
 	}
 	public virtual void Main ()
 	{
