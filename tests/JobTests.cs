@@ -165,7 +165,7 @@ public class JobTests
 		Assert.Contains("timescale 1", shown);
 		Assert.Contains("NewGame on, PauseMenuScript off", shown);
 		Assert.Contains("Car (0.0, 0.0, 0.0): Car on", shown);
-		Assert.Equal(1, Screen.sleepTimeout);
+		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
 		Assert.NotEqual(Timer(play.Do("screen")), Timer(play.Do("wait 1", "screen")));
 		Assert.Contains("PauseMenuScript off, OptionsScript on", play.Do("key escape", "wait 0.1", "click 80 180", "objects"));
 		shown = play.Do("click 420 300", "wait 0.1", "click 80 300", "objects");

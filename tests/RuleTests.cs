@@ -113,6 +113,7 @@ public class RuleTests
 		Assert.Contains("button at 330,225 115x135 customGuiStyle_done", shown);
 		Assert.DoesNotContain("customGuiStyle_ipod", shown);
 		Assert.Contains("NewGame on", play.Do("click 380 300", "wait 0.1", "click 380 60", "objects"));
+		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
 	}
 
 	[Fact]

@@ -44,7 +44,7 @@ public class PauseMenuScript : MonoBehaviour
 				if(PlayerPrefs.GetInt ("_kThrottleOption") == 23 && PlayerPrefs.GetInt ("_kSteerOption") == 13)
 					Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				else
-					Screen.sleepTimeout = 1;
+					Screen.sleepTimeout = SleepTimeout.SystemSetting;
 				
 				GameObject.Find ("_ScriptsObject").GetComponent<NewGame>().enabled=true;
 				GameObject.Find ("Car").GetComponent<Car>().enabled=true;
@@ -72,7 +72,7 @@ public class PauseMenuScript : MonoBehaviour
 				if(PlayerPrefs.GetInt ("_kThrottleOption") == 23 && PlayerPrefs.GetInt ("_kSteerOption") == 13)
 					Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				else
-					Screen.sleepTimeout = 1;
+					Screen.sleepTimeout = SleepTimeout.SystemSetting;
 				
 				GameObject.Find ("_ScriptsObject").GetComponent<NewGame>().enabled=true;
 				GameObject.Find ("Car").GetComponent<Car>().enabled=true;
