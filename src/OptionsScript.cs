@@ -33,7 +33,7 @@ public class OptionsScript : MonoBehaviour
 	private int musicControl_int;
 
 
-	private bool w0 = false, w1 = false, w2 = false;
+	private bool winSounds = false, winControls = false, winIpod = false;
 	
 	public GUIStyle customGuiStyle_sounds;
 	public GUIStyle customGuiStyle_controls;
@@ -65,7 +65,7 @@ public class OptionsScript : MonoBehaviour
 		
 		checkPlatform();
 		GetDataFromPlayerPrefs();
-		w0 = false;
+		winSounds = false;
 	}
 	
 	virtual public void checkPlatform()
@@ -146,24 +146,24 @@ public class OptionsScript : MonoBehaviour
 			
 			if(GUI.Button(new Rect(5,200-iAD_height_gap,115,135),string.Empty,customGuiStyle_sounds))
 			{
-				w1 = false;        
-				w0 = true;
-				w2 = false;
+				winControls = false;        
+				winSounds = true;
+				winIpod = false;
 			}
 			
 			if(GUI.Button(new Rect( 125,200-iAD_height_gap,115,135),string.Empty,customGuiStyle_controls))
 			{
-				w0 = false;
-				w1 = true;
-				w2 = false;
+				winSounds = false;
+				winControls = true;
+				winIpod = false;
 			}
 			
 			
 			if(GUI.Button(new Rect( 245,200-iAD_height_gap,115,135),string.Empty,customGuiStyle_ipod))
 			{
-				w0 = false;
-				w1 = false;
-				w2 = true;
+				winSounds = false;
+				winControls = false;
+				winIpod = true;
 			}
 			
 			if(GUI.Button(new Rect(365,200-iAD_height_gap,115,135),string.Empty,customGuiStyle_done))
@@ -176,16 +176,16 @@ public class OptionsScript : MonoBehaviour
 		{
 			if(GUI.Button(new Rect(40,225-iAD_height_gap,115,135),string.Empty,customGuiStyle_sounds))
 			{
-				w1 = false;        
-				w0 = true;
-				w2 = false;
+				winControls = false;        
+				winSounds = true;
+				winIpod = false;
 			}
 			
 			if(GUI.Button(new Rect( 180,225-iAD_height_gap,115,135),string.Empty,customGuiStyle_controls))
 			{
-				w0 = false;
-				w1 = true;
-				w2 = false;
+				winSounds = false;
+				winControls = true;
+				winIpod = false;
 			}
 			
 			if(GUI.Button(new Rect(330,225-iAD_height_gap,115,135),string.Empty,customGuiStyle_done))
@@ -208,19 +208,19 @@ public class OptionsScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),ttexture);
 		
 		
-		float svgWidth = Screen.width/ 480f;
-		float svgHeight = Screen.height/ 320f;
+		float toScreenRatioX = Screen.width/ 480f;
+		float toScreenRatioY = Screen.height/ 320f;
 		
-		GUI.matrix = Matrix4x4.TRS( new Vector3( 0, 0, 0 ), Quaternion.identity, new Vector3( svgWidth, svgHeight , 1 ));
+		GUI.matrix = Matrix4x4.TRS( new Vector3( 0, 0, 0 ), Quaternion.identity, new Vector3( toScreenRatioX, toScreenRatioY , 1 ));
 		
 		theOptionsMenu();
 		
 		
-		if(w0)
+		if(winSounds)
 			GUI.Window(0, new Rect(80, 20, 320, 220),DoMyWindow,string.Empty,GuiStyleWindow_sounds);
-		else if(w1)	
+		else if(winControls)	
 			GUI.Window(1, new Rect(80, 20, 320, 220),DoMyWindow,string.Empty,GuiStyleWindow_controls);
-		else if(w2)	
+		else if(winIpod)	
 			GUI.Window(2, new Rect(80, 20, 320, 220),DoMyWindow,string.Empty,GuiStyleWindow_ipod);
 		
 	}

@@ -100,10 +100,10 @@ public class PauseMenuScript : MonoBehaviour
 		GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),ttexture);
 	
 		
-		float svgWidth = Screen.width/ 480f; 
-		float svgHeight = Screen.height/ 320f;
+		float toScreenRatioX = Screen.width/ 480f; 
+		float toScreenRatioY = Screen.height/ 320f;
 
-		GUI.matrix = Matrix4x4.TRS( new Vector3( 0, 0, 0 ), Quaternion.identity, new Vector3( svgWidth, svgHeight , 1 ));
+		GUI.matrix = Matrix4x4.TRS( new Vector3( 0, 0, 0 ), Quaternion.identity, new Vector3( toScreenRatioX, toScreenRatioY , 1 ));
 
 		StartCoroutine(thePauseMenu());
 
