@@ -240,7 +240,6 @@ public class OptionsScript : MonoBehaviour
 				{
 					GUI.DrawTexture(new Rect(135,33,65.3f,64),offTexture);
 					PlayerPrefs.SetInt("_kAllSoundsOption",0);
-					var audioListener = GameObject.Find("Main_Camera").GetComponent(typeof(AudioListener)) as AudioListener;
 					AudioListener.pause = true;
 				}
 				break;
@@ -248,7 +247,6 @@ public class OptionsScript : MonoBehaviour
 				{
 					GUI.DrawTexture(new Rect(135,33,65.3f,64),onTexture);
 					PlayerPrefs.SetInt("_kAllSoundsOption",1);
-					var audioListener = GameObject.Find("Main_Camera").GetComponent(typeof(AudioListener)) as AudioListener;
 					AudioListener.pause = false;
 				}
 				break;
@@ -263,24 +261,24 @@ public class OptionsScript : MonoBehaviour
 				allSoundsRightButtonAlpha = 0.4f;
 			}
 			
-			Color tempColor16 = GUI.color;
-			tempColor16.a = allSoundsRightButtonAlpha;
-			GUI.color = tempColor16;
+			Color color = GUI.color;
+			color.a = allSoundsRightButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(230,33,50,64),string.Empty, rightBtnStyle))
 				if(allSoundsControl_int == 0)
 					allSoundsControl_int = 1;
 			
-			Color tempColor17 = GUI.color;
-			tempColor17.a = allSoundsLeftButtonAlpha;
-			GUI.color = tempColor17;
+			color = GUI.color;
+			color.a = allSoundsLeftButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(40,33,50,64),string.Empty, leftBtnStyle))
 				if(allSoundsControl_int == 1)
 					allSoundsControl_int = 0;
 			
 			
-			Color tempColor18 = GUI.color;
-			tempColor18.a = 1;
-			GUI.color = tempColor18;
+			color = GUI.color;
+			color.a = 1;
+			GUI.color = color;
 			
 			
 			musicVolumeSliderValue = GUI.HorizontalSlider(new Rect (90,135,190,40), musicVolumeSliderValue, 0f,1f);
@@ -339,9 +337,9 @@ public class OptionsScript : MonoBehaviour
 				steerRightButtonAlpha = 0.4f;
 			}
 			
-			Color tempColor1 = GUI.color;
-			tempColor1.a = steerRightButtonAlpha;
-			GUI.color = tempColor1;
+			Color color = GUI.color;
+			color.a = steerRightButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(230,33,50,64),string.Empty, rightBtnStyle))
 			{
 				if(steerControl_int == 11)
@@ -350,9 +348,9 @@ public class OptionsScript : MonoBehaviour
 					steerControl_int = 13;
 			}
 			
-			Color tempColor2 = GUI.color;
-			tempColor2.a = steerLeftButtonAlpha;
-			GUI.color = tempColor2;
+			color = GUI.color;
+			color.a = steerLeftButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(40,33,50,64),string.Empty, leftBtnStyle))
 			{
 				if(steerControl_int == 13)
@@ -361,9 +359,9 @@ public class OptionsScript : MonoBehaviour
 					steerControl_int = 11;
 			}
 			
-			Color tempColor3 = GUI.color;
-			tempColor3.a = 1;
-			GUI.color = tempColor3;
+			color = GUI.color;
+			color.a = 1;
+			GUI.color = color;
 			
 			
 			
@@ -412,9 +410,9 @@ public class OptionsScript : MonoBehaviour
 				throttleLeftButtonAlpha = 1f;
 				throttleRightButtonAlpha = 0.4f;
 			}
-			Color tempColor4 = GUI.color;
-			tempColor4.a = throttleRightButtonAlpha;
-			GUI.color = tempColor4;
+			color = GUI.color;
+			color.a = throttleRightButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(230,135,50,64),string.Empty, rightBtnStyle))
 			{
 				if(throttleControl_int == 21)
@@ -422,9 +420,9 @@ public class OptionsScript : MonoBehaviour
 				else if(throttleControl_int == 22)
 					throttleControl_int = 23;
 			}
-			Color tempColor5 = GUI.color;
-			tempColor5.a = throttleLeftButtonAlpha;
-			GUI.color = tempColor5;
+			color = GUI.color;
+			color.a = throttleLeftButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(40,135,50,64),string.Empty, leftBtnStyle))
 			{
 				if(throttleControl_int == 23)
@@ -432,9 +430,9 @@ public class OptionsScript : MonoBehaviour
 				else if(throttleControl_int == 22)
 					throttleControl_int = 21;
 			}
-			Color tempColor6 = GUI.color;
-			tempColor6.a = 1;
-			GUI.color = tempColor6;
+			color = GUI.color;
+			color.a = 1;
+			GUI.color = color;
 		}
 		
 		
@@ -461,27 +459,27 @@ public class OptionsScript : MonoBehaviour
 				allSoundsRightButtonAlpha = 0.4f;
 			}
 			
-			Color tempColor20 = GUI.color;
-			tempColor20.a = allSoundsRightButtonAlpha;
-			GUI.color = tempColor20;
+			Color color = GUI.color;
+			color.a = allSoundsRightButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(230,33,50,64),string.Empty, rightBtnStyle))
 				if(musicControl_int == 0){
 				musicControl_int = 1;
 				PlayerPrefs.SetInt("_kIpodControlOption",1);
 			}
 			
-			Color tempColor21 = GUI.color;
-			tempColor21.a = allSoundsLeftButtonAlpha;
-			GUI.color = tempColor21;
+			color = GUI.color;
+			color.a = allSoundsLeftButtonAlpha;
+			GUI.color = color;
 			if(GUI.Button(new Rect(40,33,50,64),string.Empty, leftBtnStyle))
 				if(musicControl_int == 1){
 					musicControl_int = 0;
 					PlayerPrefs.SetInt("_kIpodControlOption",0);
 				}
 			
-			Color tempColor22 = GUI.color;
-			tempColor22.a = 1;
-			GUI.color = tempColor22;
+			color = GUI.color;
+			color.a = 1;
+			GUI.color = color;
 			
 			 if(musicControl_int == 1 && GUI.Button(new Rect(105,105,120,32),string.Empty,customGuiStyle_open))
 			{
