@@ -66,25 +66,25 @@ public class TrackSelectionScript : MonoBehaviour
 	{
 		float toScreenRatioX = Screen.width/480f;
 		float toScreenRatioY = Screen.height/320f;
-		GUI.matrix = Matrix4x4.TRS (new Vector3 ((int) (0), (int) (0), (int) (0)), Quaternion.identity, new Vector3 (toScreenRatioX, toScreenRatioY, 1));
+		GUI.matrix = Matrix4x4.TRS (new Vector3 (0, 0, 0), Quaternion.identity, new Vector3 (toScreenRatioX, toScreenRatioY, 1));
 		if (winTrack) {
-			GUI.Window (0, new Rect ((int) 67, (int) 35, (int) 320, (int) 270), this.DoMyWindow, string.Empty, customGuiStyleWindow_mode);
+			GUI.Window (0, new Rect (67, 35, 320, 270), this.DoMyWindow, string.Empty, customGuiStyleWindow_mode);
 		}
 		if (winTimer) {
-			GUI.Window (1, new Rect ((int) 67, (int) 20, (int) 350, (int) 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_mode);
+			GUI.Window (1, new Rect (67, 20, 350, 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_mode);
 		}
 		if (winLap) {
-			GUI.Window (2, new Rect ((int) 67, (int) 20, (int) 350, (int) 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_lap);
+			GUI.Window (2, new Rect (67, 20, 350, 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_lap);
 		}
 		if (winColor) {
-			GUI.Window (3, new Rect ((int) 67, (int) 20, (int) 350, (int) 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_color);
+			GUI.Window (3, new Rect (67, 20, 350, 230), this.DoMyWindow, string.Empty, customGuiStyleWindow_color);
 			if (carColor_int == 1) {
-				if (GUI.Button (new Rect ((int) 425, (int) 16, (int) 52, (int) 52), string.Empty, customGuiStyleDoneButton)) {
+				if (GUI.Button (new Rect (425, 16, 52, 52), string.Empty, customGuiStyleDoneButton)) {
 					loadingAnimation ();
 				}
 			}
 		}
-		if (GUI.Button (new Rect ((int) 6, (int) 16, (int) 52, (int) 52), string.Empty, customGuiStyleBackButton)) {
+		if (GUI.Button (new Rect (6, 16, 52, 52), string.Empty, customGuiStyleBackButton)) {
 			if (winTimer) {
 				MainMenu.isAnimate = false;
 				((GUITexture) GameObject.Find ("NewGameImage").GetComponent (typeof(GUITexture))).enabled = true;
@@ -119,7 +119,7 @@ public class TrackSelectionScript : MonoBehaviour
 	public virtual void DoMyWindow (int windowID)
 	{
 		if (windowID == 0) {
-			GUI.Label (new Rect ((int) 105, (int) 35, (int) 200, (int) 25), " SELECT TRACK ");
+			GUI.Label (new Rect (105, 35, 200, 25), " SELECT TRACK ");
 			float objectAlpha_float = 1.0f;
 			Color objectColor_color = GUI.color;
 			objectColor_color.a = objectAlpha_float;
@@ -150,15 +150,15 @@ public class TrackSelectionScript : MonoBehaviour
 			Color material_color = GUI.color;
 			material_color.a = material_alpha_float;
 			GUI.color = material_color;
-			if (GUI.Button (new Rect ((int) 235, (int) 15, (int) 50, (int) 64), string.Empty, rightBtnStyle)) {
+			if (GUI.Button (new Rect (235, 15, 50, 64), string.Empty, rightBtnStyle)) {
 			}
 			float left_material_alpha_float = tutorialLeftButtonAlpha;
 			Color left_material_color = GUI.color;
 			left_material_color.a = left_material_alpha_float;
 			GUI.color = left_material_color;
-			if (GUI.Button (new Rect ((int) 30, (int) 15, (int) 50, (int) 64), string.Empty, leftBtnStyle)) {
+			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 			}
-			if (GUI.Button (new Rect ((int) 15, (int) 85, (int) 290, (int) 160), string.Empty, GUIStyle.none)) {
+			if (GUI.Button (new Rect (15, 85, 290, 160), string.Empty, GUIStyle.none)) {
 				winTrack = false;
 				winColor = false;
 				winLap = false;
@@ -173,13 +173,13 @@ public class TrackSelectionScript : MonoBehaviour
 			switch (timerControl_int) {
 			case 1 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 48, (int) 70, (int) 270, (int) 175), timer1);
+				GUI.DrawTexture (new Rect (48, 70, 270, 175), timer1);
 				break;
 			}
 			
 			case 2 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 55, (int) 20, (int) 230, (int) 230), timer2);
+				GUI.DrawTexture (new Rect (55, 20, 230, 230), timer2);
 				skipLapSelection = true;
 				PlayerPrefs.SetInt ("_kTimerOption", 2);
 				break;
@@ -187,7 +187,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 0 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 48, (int) 70, (int) 270, (int) 175), raceMode_tex2D);
+				GUI.DrawTexture (new Rect (48, 70, 270, 175), raceMode_tex2D);
 				break;
 			}
 			
@@ -209,7 +209,7 @@ public class TrackSelectionScript : MonoBehaviour
 			Color material_color = GUI.color;
 			material_color.a = material_alpha_float;
 			GUI.color = material_color;
-			if (GUI.Button (new Rect ((int) 265, (int) 16, (int) 50, (int) 64), string.Empty, rightBtnStyle)) {
+			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (timerControl_int < 2) {
 					timerControl_int++;
 				}
@@ -218,12 +218,12 @@ public class TrackSelectionScript : MonoBehaviour
 			Color left_material_color = GUI.color;
 			left_material_color.a = left_material_alpha_float;
 			GUI.color = left_material_color;
-			if (GUI.Button (new Rect ((int) 30, (int) 15, (int) 50, (int) 64), string.Empty, leftBtnStyle)) {
+			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (timerControl_int > 0) {
 					timerControl_int--;
 				}
 			}
-			if (GUI.Button (new Rect ((int) 15, (int) 85, (int) 290, (int) 160), string.Empty, GUIStyle.none)) {
+			if (GUI.Button (new Rect (15, 85, 290, 160), string.Empty, GUIStyle.none)) {
 				if (timerControl_int != 2) {
 					Application.OpenURL ("https://play.google.com/store/apps/details?id=com.dormetor.racerally");
 				}
@@ -249,21 +249,21 @@ public class TrackSelectionScript : MonoBehaviour
 			switch (lapControl_int) {
 			case 1 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 120, (int) 80, (int) 110, (int) 110), lap1_Tex2D);
+				GUI.DrawTexture (new Rect (120, 80, 110, 110), lap1_Tex2D);
 				PlayerPrefs.SetInt ("_kNumberOfLaps", 1);
 				break;
 			}
 			
 			case 2 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 120, (int) 80, (int) 110, (int) 110), lap2_Tex2D);
+				GUI.DrawTexture (new Rect (120, 80, 110, 110), lap2_Tex2D);
 				PlayerPrefs.SetInt ("_kNumberOfLaps", 2);
 				break;
 			}
 			
 			case 3 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 120, (int) 80, (int) 110, (int) 110), lap3_Tex2D);
+				GUI.DrawTexture (new Rect (120, 80, 110, 110), lap3_Tex2D);
 				PlayerPrefs.SetInt ("_kNumberOfLaps", 3);
 				break;
 			}
@@ -285,7 +285,7 @@ public class TrackSelectionScript : MonoBehaviour
 			Color material_color = GUI.color;
 			material_color.a = material_alpha_float;
 			GUI.color = material_color;
-			if (GUI.Button (new Rect ((int) 265, (int) 16, (int) 50, (int) 64), string.Empty, rightBtnStyle)) {
+			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (lapControl_int < 3) {
 					lapControl_int++;
 				}
@@ -294,12 +294,12 @@ public class TrackSelectionScript : MonoBehaviour
 			Color left_material_color = GUI.color;
 			left_material_color.a = left_material_alpha_float;
 			GUI.color = left_material_color;
-			if (GUI.Button (new Rect ((int) 30, (int) 15, (int) 50, (int) 64), string.Empty, leftBtnStyle)) {
+			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (lapControl_int > 1) {
 					lapControl_int--;
 				}
 			}
-			if (GUI.Button (new Rect ((int) 15, (int) 85, (int) 290, (int) 160), string.Empty, GUIStyle.none)) {
+			if (GUI.Button (new Rect (15, 85, 290, 160), string.Empty, GUIStyle.none)) {
 				winLap = false;
 				winTrack = false;
 				winTimer = false;
@@ -321,7 +321,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 2 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 40, (int) 70, (int) 270, (int) 175), lockedAlert_tex2D);
+				GUI.DrawTexture (new Rect (40, 70, 270, 175), lockedAlert_tex2D);
 				GameObject.Find ("Body").renderer.materials [0].mainTexture = black_Texture;
 				PlayerPrefs.SetInt ("_kCarColor", 2);
 				break;
@@ -329,7 +329,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 3 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 40, (int) 70, (int) 270, (int) 175), lockedAlert_tex2D);
+				GUI.DrawTexture (new Rect (40, 70, 270, 175), lockedAlert_tex2D);
 				GameObject.Find ("Body").renderer.materials [0].mainTexture = yellow_Texture;
 				PlayerPrefs.SetInt ("_kCarColor", 3);
 				break;
@@ -337,7 +337,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 4 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 40, (int) 70, (int) 270, (int) 175), lockedAlert_tex2D);
+				GUI.DrawTexture (new Rect (40, 70, 270, 175), lockedAlert_tex2D);
 				GameObject.Find ("Body").renderer.materials [0].mainTexture = silver_Texture;
 				PlayerPrefs.SetInt ("_kCarColor", 4);
 				break;
@@ -345,7 +345,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 5 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 40, (int) 70, (int) 270, (int) 175), lockedAlert_tex2D);
+				GUI.DrawTexture (new Rect (40, 70, 270, 175), lockedAlert_tex2D);
 				GameObject.Find ("Body").renderer.materials [0].mainTexture = cryan_Texture;
 				PlayerPrefs.SetInt ("_kCarColor", 5);
 				break;
@@ -353,7 +353,7 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			case 6 : 
 			{
-				GUI.DrawTexture (new Rect ((int) 40, (int) 70, (int) 270, (int) 175), lockedAlert_tex2D);
+				GUI.DrawTexture (new Rect (40, 70, 270, 175), lockedAlert_tex2D);
 				GameObject.Find ("Body").renderer.materials [0].mainTexture = pink_Texture;
 				PlayerPrefs.SetInt ("_kCarColor", 6);
 				break;
@@ -380,7 +380,7 @@ public class TrackSelectionScript : MonoBehaviour
 			Color material_color = GUI.color;
 			material_color.a = material_alpha_float;
 			GUI.color = material_color;
-			if (GUI.Button (new Rect ((int) 265, (int) 16, (int) 50, (int) 64), string.Empty, rightBtnStyle)) {
+			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (carColor_int < 6) {
 					carColor_int++;
 				}
@@ -389,12 +389,12 @@ public class TrackSelectionScript : MonoBehaviour
 			Color left_material_color = GUI.color;
 			left_material_color.a = left_material_alpha_float;
 			GUI.color = left_material_color;
-			if (GUI.Button (new Rect ((int) 30, (int) 15, (int) 50, (int) 64), string.Empty, leftBtnStyle)) {
+			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (carColor_int > 1) {
 					carColor_int--;
 				}
 			}
-			if (GUI.Button (new Rect ((int) 15, (int) 85, (int) 290, (int) 160), string.Empty, GUIStyle.none)) {
+			if (GUI.Button (new Rect (15, 85, 290, 160), string.Empty, GUIStyle.none)) {
 				if (carColor_int != 1) {
 					Application.OpenURL ("https://play.google.com/store/apps/details?id=com.dormetor.racerally");
 				}
