@@ -120,9 +120,8 @@ public class TrackSelectionScript : MonoBehaviour
 	{
 		if (windowID == 0) {
 			GUI.Label (new Rect (105, 35, 200, 25), " SELECT TRACK ");
-			float objectAlpha_float = 1.0f;
 			Color objectColor_color = GUI.color;
-			objectColor_color.a = objectAlpha_float;
+			objectColor_color.a = 1.0f;
 			GUI.color = objectColor_color;
 			switch (trackControl_int) {
 			case 0 : 
@@ -146,15 +145,13 @@ public class TrackSelectionScript : MonoBehaviour
 				tutorialLeftButtonAlpha = 0.4f;
 				tutorialRightButtonAlpha = 0.4f;
 			}
-			float material_alpha_float = tutorialRightButtonAlpha;
 			Color material_color = GUI.color;
-			material_color.a = material_alpha_float;
+			material_color.a = tutorialRightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (235, 15, 50, 64), string.Empty, rightBtnStyle)) {
 			}
-			float left_material_alpha_float = tutorialLeftButtonAlpha;
 			Color left_material_color = GUI.color;
-			left_material_color.a = left_material_alpha_float;
+			left_material_color.a = tutorialLeftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 			}
@@ -166,9 +163,8 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 		}
 		else if (windowID == 1) {
-			float objectAlpha_float = 1.0f;
 			Color objectColor_color = GUI.color;
-			objectColor_color.a = objectAlpha_float;
+			objectColor_color.a = 1.0f;
 			GUI.color = objectColor_color;
 			switch (timerControl_int) {
 			case 1 : 
@@ -205,18 +201,16 @@ public class TrackSelectionScript : MonoBehaviour
 				tutorialLeftButtonAlpha = 1.0f;
 				tutorialRightButtonAlpha = 1.0f;
 			}
-			float material_alpha_float = tutorialRightButtonAlpha;
 			Color material_color = GUI.color;
-			material_color.a = material_alpha_float;
+			material_color.a = tutorialRightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (timerControl_int < 2) {
 					timerControl_int++;
 				}
 			}
-			float left_material_alpha_float = tutorialLeftButtonAlpha;
 			Color left_material_color = GUI.color;
-			left_material_color.a = left_material_alpha_float;
+			left_material_color.a = tutorialLeftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (timerControl_int > 0) {
@@ -242,9 +236,8 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 		}
 		else if (windowID == 2) {
-			float objectAlpha_float = 1.0f;
 			Color objectColor_color = GUI.color;
-			objectColor_color.a = objectAlpha_float;
+			objectColor_color.a = 1.0f;
 			GUI.color = objectColor_color;
 			switch (lapControl_int) {
 			case 1 : 
@@ -281,18 +274,16 @@ public class TrackSelectionScript : MonoBehaviour
 				tutorialLeftButtonAlpha = 1.0f;
 				tutorialRightButtonAlpha = 1.0f;
 			}
-			float material_alpha_float = tutorialRightButtonAlpha;
 			Color material_color = GUI.color;
-			material_color.a = material_alpha_float;
+			material_color.a = tutorialRightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (lapControl_int < 3) {
 					lapControl_int++;
 				}
 			}
-			float left_material_alpha_float = tutorialLeftButtonAlpha;
 			Color left_material_color = GUI.color;
-			left_material_color.a = left_material_alpha_float;
+			left_material_color.a = tutorialLeftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (lapControl_int > 1) {
@@ -307,9 +298,8 @@ public class TrackSelectionScript : MonoBehaviour
 			};
 		}
 		else if (windowID == 3) {
-			float objectAlpha_float = 0.88f;
 			Color objectColor_color = GUI.color;
-			objectColor_color.a = objectAlpha_float;
+			objectColor_color.a = 0.88f;
 			GUI.color = objectColor_color;
 			switch (carColor_int) {
 			case 1 : 
@@ -360,9 +350,8 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 			
 			}
-			float opaqueAlpha_float = 1.0f;
 			Color opaqueColor_color = GUI.color;
-			opaqueColor_color.a = opaqueAlpha_float;
+			opaqueColor_color.a = 1.0f;
 			GUI.color = opaqueColor_color;
 			if (carColor_int == 1) {
 				tutorialLeftButtonAlpha = 0.4f;
@@ -376,18 +365,16 @@ public class TrackSelectionScript : MonoBehaviour
 				tutorialLeftButtonAlpha = 1.0f;
 				tutorialRightButtonAlpha = 1.0f;
 			}
-			float material_alpha_float = tutorialRightButtonAlpha;
 			Color material_color = GUI.color;
-			material_color.a = material_alpha_float;
+			material_color.a = tutorialRightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (carColor_int < 6) {
 					carColor_int++;
 				}
 			}
-			float left_material_alpha_float = tutorialLeftButtonAlpha;
 			Color left_material_color = GUI.color;
-			left_material_color.a = left_material_alpha_float;
+			left_material_color.a = tutorialLeftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (carColor_int > 1) {
@@ -403,8 +390,6 @@ public class TrackSelectionScript : MonoBehaviour
 	}
 	public virtual void loadingAnimation ()
 	{
-		GameObject car = GameObject.Find ("Plane");
-		GameObject pointLight = GameObject.Find ("Point light");
 		GameObject loadingScreen = GameObject.Find ("LoadingScreen");
 		((GUITexture) loadingScreen.GetComponent (typeof(GUITexture))).enabled = true;
 		destroyObjects ();
