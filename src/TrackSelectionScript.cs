@@ -34,8 +34,8 @@ public class TrackSelectionScript : MonoBehaviour
 	private bool winLap;
 	private bool winColor;
 	private bool isAndroid;
-	private float tutorialRightButtonAlpha;
-	private float tutorialLeftButtonAlpha;
+	private float rightButtonAlpha;
+	private float leftButtonAlpha;
 	public virtual void Start ()
 	{
 		winTrack = false;
@@ -138,20 +138,20 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			}
 			if (trackControl_int == 0) {
-				tutorialLeftButtonAlpha = 0.4f;
-				tutorialRightButtonAlpha = 0.4f;
+				leftButtonAlpha = 0.4f;
+				rightButtonAlpha = 0.4f;
 			}
 			else if (trackControl_int == 1) {
-				tutorialLeftButtonAlpha = 0.4f;
-				tutorialRightButtonAlpha = 0.4f;
+				leftButtonAlpha = 0.4f;
+				rightButtonAlpha = 0.4f;
 			}
 			Color material_color = GUI.color;
-			material_color.a = tutorialRightButtonAlpha;
+			material_color.a = rightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (235, 15, 50, 64), string.Empty, rightBtnStyle)) {
 			}
 			Color left_material_color = GUI.color;
-			left_material_color.a = tutorialLeftButtonAlpha;
+			left_material_color.a = leftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 			}
@@ -190,19 +190,19 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 			PlayerPrefs.SetInt ("_kTimerOption", 2);
 			if (timerControl_int == 0) {
-				tutorialLeftButtonAlpha = 0.4f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 0.4f;
+				rightButtonAlpha = 1.0f;
 			}
 			else if (timerControl_int == 2) {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 0.4f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 0.4f;
 			}
 			else {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 1.0f;
 			}
 			Color material_color = GUI.color;
-			material_color.a = tutorialRightButtonAlpha;
+			material_color.a = rightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (timerControl_int < 2) {
@@ -210,7 +210,7 @@ public class TrackSelectionScript : MonoBehaviour
 				}
 			}
 			Color left_material_color = GUI.color;
-			left_material_color.a = tutorialLeftButtonAlpha;
+			left_material_color.a = leftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (timerControl_int > 0) {
@@ -263,19 +263,19 @@ public class TrackSelectionScript : MonoBehaviour
 			
 			}
 			if (lapControl_int == 1) {
-				tutorialLeftButtonAlpha = 0.4f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 0.4f;
+				rightButtonAlpha = 1.0f;
 			}
 			else if (lapControl_int == 3) {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 0.4f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 0.4f;
 			}
 			else {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 1.0f;
 			}
 			Color material_color = GUI.color;
-			material_color.a = tutorialRightButtonAlpha;
+			material_color.a = rightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (lapControl_int < 3) {
@@ -283,7 +283,7 @@ public class TrackSelectionScript : MonoBehaviour
 				}
 			}
 			Color left_material_color = GUI.color;
-			left_material_color.a = tutorialLeftButtonAlpha;
+			left_material_color.a = leftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (lapControl_int > 1) {
@@ -354,19 +354,19 @@ public class TrackSelectionScript : MonoBehaviour
 			opaqueColor_color.a = 1.0f;
 			GUI.color = opaqueColor_color;
 			if (carColor_int == 1) {
-				tutorialLeftButtonAlpha = 0.4f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 0.4f;
+				rightButtonAlpha = 1.0f;
 			}
 			else if (carColor_int == 6) {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 0.4f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 0.4f;
 			}
 			else {
-				tutorialLeftButtonAlpha = 1.0f;
-				tutorialRightButtonAlpha = 1.0f;
+				leftButtonAlpha = 1.0f;
+				rightButtonAlpha = 1.0f;
 			}
 			Color material_color = GUI.color;
-			material_color.a = tutorialRightButtonAlpha;
+			material_color.a = rightButtonAlpha;
 			GUI.color = material_color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (carColor_int < 6) {
@@ -374,7 +374,7 @@ public class TrackSelectionScript : MonoBehaviour
 				}
 			}
 			Color left_material_color = GUI.color;
-			left_material_color.a = tutorialLeftButtonAlpha;
+			left_material_color.a = leftButtonAlpha;
 			GUI.color = left_material_color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (carColor_int > 1) {
