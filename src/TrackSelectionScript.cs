@@ -120,9 +120,9 @@ public class TrackSelectionScript : MonoBehaviour
 	{
 		if (windowID == 0) {
 			GUI.Label (new Rect (105, 35, 200, 25), " SELECT TRACK ");
-			Color objectColor_color = GUI.color;
-			objectColor_color.a = 1.0f;
-			GUI.color = objectColor_color;
+			Color color = GUI.color;
+			color.a = 1.0f;
+			GUI.color = color;
 			switch (trackControl_int) {
 			case 0 : 
 			{
@@ -145,14 +145,14 @@ public class TrackSelectionScript : MonoBehaviour
 				leftButtonAlpha = 0.4f;
 				rightButtonAlpha = 0.4f;
 			}
-			Color material_color = GUI.color;
-			material_color.a = rightButtonAlpha;
-			GUI.color = material_color;
+			color = GUI.color;
+			color.a = rightButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (235, 15, 50, 64), string.Empty, rightBtnStyle)) {
 			}
-			Color left_material_color = GUI.color;
-			left_material_color.a = leftButtonAlpha;
-			GUI.color = left_material_color;
+			color = GUI.color;
+			color.a = leftButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 			}
 			if (GUI.Button (new Rect (15, 85, 290, 160), string.Empty, GUIStyle.none)) {
@@ -163,9 +163,9 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 		}
 		else if (windowID == 1) {
-			Color objectColor_color = GUI.color;
-			objectColor_color.a = 1.0f;
-			GUI.color = objectColor_color;
+			Color color = GUI.color;
+			color.a = 1.0f;
+			GUI.color = color;
 			switch (timerControl_int) {
 			case 1 : 
 			{
@@ -201,17 +201,17 @@ public class TrackSelectionScript : MonoBehaviour
 				leftButtonAlpha = 1.0f;
 				rightButtonAlpha = 1.0f;
 			}
-			Color material_color = GUI.color;
-			material_color.a = rightButtonAlpha;
-			GUI.color = material_color;
+			color = GUI.color;
+			color.a = rightButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (timerControl_int < 2) {
 					timerControl_int++;
 				}
 			}
-			Color left_material_color = GUI.color;
-			left_material_color.a = leftButtonAlpha;
-			GUI.color = left_material_color;
+			color = GUI.color;
+			color.a = leftButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (timerControl_int > 0) {
 					timerControl_int--;
@@ -236,9 +236,9 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 		}
 		else if (windowID == 2) {
-			Color objectColor_color = GUI.color;
-			objectColor_color.a = 1.0f;
-			GUI.color = objectColor_color;
+			Color color = GUI.color;
+			color.a = 1.0f;
+			GUI.color = color;
 			switch (lapControl_int) {
 			case 1 : 
 			{
@@ -274,17 +274,17 @@ public class TrackSelectionScript : MonoBehaviour
 				leftButtonAlpha = 1.0f;
 				rightButtonAlpha = 1.0f;
 			}
-			Color material_color = GUI.color;
-			material_color.a = rightButtonAlpha;
-			GUI.color = material_color;
+			color = GUI.color;
+			color.a = rightButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (lapControl_int < 3) {
 					lapControl_int++;
 				}
 			}
-			Color left_material_color = GUI.color;
-			left_material_color.a = leftButtonAlpha;
-			GUI.color = left_material_color;
+			color = GUI.color;
+			color.a = leftButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (lapControl_int > 1) {
 					lapControl_int--;
@@ -298,9 +298,9 @@ public class TrackSelectionScript : MonoBehaviour
 			};
 		}
 		else if (windowID == 3) {
-			Color objectColor_color = GUI.color;
-			objectColor_color.a = 0.88f;
-			GUI.color = objectColor_color;
+			Color color = GUI.color;
+			color.a = 0.88f;
+			GUI.color = color;
 			switch (carColor_int) {
 			case 1 : 
 			{
@@ -350,9 +350,9 @@ public class TrackSelectionScript : MonoBehaviour
 			}
 			
 			}
-			Color opaqueColor_color = GUI.color;
-			opaqueColor_color.a = 1.0f;
-			GUI.color = opaqueColor_color;
+			color = GUI.color;
+			color.a = 1.0f;
+			GUI.color = color;
 			if (carColor_int == 1) {
 				leftButtonAlpha = 0.4f;
 				rightButtonAlpha = 1.0f;
@@ -365,17 +365,17 @@ public class TrackSelectionScript : MonoBehaviour
 				leftButtonAlpha = 1.0f;
 				rightButtonAlpha = 1.0f;
 			}
-			Color material_color = GUI.color;
-			material_color.a = rightButtonAlpha;
-			GUI.color = material_color;
+			color = GUI.color;
+			color.a = rightButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (265, 16, 50, 64), string.Empty, rightBtnStyle)) {
 				if (carColor_int < 6) {
 					carColor_int++;
 				}
 			}
-			Color left_material_color = GUI.color;
-			left_material_color.a = leftButtonAlpha;
-			GUI.color = left_material_color;
+			color = GUI.color;
+			color.a = leftButtonAlpha;
+			GUI.color = color;
 			if (GUI.Button (new Rect (30, 15, 50, 64), string.Empty, leftBtnStyle)) {
 				if (carColor_int > 1) {
 					carColor_int--;
