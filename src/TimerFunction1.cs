@@ -21,7 +21,7 @@ public class TimerFunction1 : MonoBehaviour
 	{
 		sec = 0;
 		completedMilliSeconds = 0;
-		goText = (GUIText) ((Component) (this.gameObject.GetComponent(typeof(GUIText))));
+		goText = (GUIText) this.gameObject.GetComponent(typeof(GUIText));
 	}
 	public virtual void Update ()
 	{
@@ -74,7 +74,7 @@ public class TimerFunction1 : MonoBehaviour
 		}
 		goText.text = (minutes+":"+secs+":"+mill);
 		bestText = ("Best: "+minutes+":"+secs+":"+mill);
-		completedMilliSeconds = mathUtil.min_sec_ms_TO_total_ms ((int) (mins), (int) (finalsec), (int) (ms * 10));
+		completedMilliSeconds = mathUtil.min_sec_ms_TO_total_ms (mins, (int) (finalsec), (int) (ms * 10));
 	}
 	public virtual void Main ()
 	{

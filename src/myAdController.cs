@@ -46,7 +46,7 @@ public class myAdController : MonoBehaviour
 
     public virtual void installAd()
     {
-        if (PlayerPrefs.HasKey("_kIsPlayerAndroid") && PlayerPrefs.GetInt("_kIsPlayerAndroid") != 1 && useiAD && !(bool)GameObject.Find("_MyAdAdapterPrefab(Clone)"))
+        if (PlayerPrefs.HasKey("_kIsPlayerAndroid") && PlayerPrefs.GetInt("_kIsPlayerAndroid") != 1 && useiAD && !GameObject.Find("_MyAdAdapterPrefab(Clone)"))
             Instantiate(ios_plugin_prefab, Vector3.zero, Quaternion.identity);
     }
 
