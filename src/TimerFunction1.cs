@@ -14,14 +14,14 @@ public class TimerFunction1 : MonoBehaviour
 	private float finalsec;
 	[System.NonSerialized]
 	public static int completedMilliSeconds;
-	private GUIText goText;
+	private GUIText timeText;
 	[System.NonSerialized]
 	public static string bestText;
 	public virtual void Start ()
 	{
 		sec = 0;
 		completedMilliSeconds = 0;
-		goText = (GUIText) this.gameObject.GetComponent(typeof(GUIText));
+		timeText = (GUIText) this.gameObject.GetComponent(typeof(GUIText));
 	}
 	public virtual void Update ()
 	{
@@ -72,7 +72,7 @@ public class TimerFunction1 : MonoBehaviour
 		else {
 			mill = (("0"+ms.ToString ("F0")));
 		}
-		goText.text = (minutes+":"+secs+":"+mill);
+		timeText.text = (minutes+":"+secs+":"+mill);
 		bestText = ("Best: "+minutes+":"+secs+":"+mill);
 		completedMilliSeconds = mathUtil.min_sec_ms_TO_total_ms (mins, (int) (finalsec), (int) (ms * 10));
 	}
